@@ -110,7 +110,7 @@ public class TextShuffleEffect : MonoBehaviour
     {
         string lettersToChoose = "$%#@!*abcdefghijklmnopqrstuvwxyz" +
           "1234567890?;:ABCDEFGHIJKLMNOPQRSTUVWXYZ^&";
-        int index = Random.Range(0, lettersToChoose.Length - 1);
+        int index = Random.Range(0, lettersToChoose.Length);
         return lettersToChoose[index];
     }
 }

@@ -117,4 +117,13 @@ public class JobTests
         Engine.Play(12f);
         Assert.Null(secondText.text);
     }
+
+    [Fact]
+    public void GetLetterDrawsEveryCharacterOfItsSetAndNoOther()
+    {
+        var shuffle = NewTitle("lemon");
+        var letters = Enumerable.Range(0, 20000).Select(_ => shuffle.GetLetter()).Distinct().OrderBy(c => c);
+
+        Assert.Equal("$%#@!*?;:^&0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ".OrderBy(c => c), letters);
+    }
 }
