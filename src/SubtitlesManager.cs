@@ -94,6 +94,8 @@ public class SubtitlesManager : MonoBehaviour
         ShowSubtitles(5f, "It's called committing suicide. Consider it. Seriously.");
         yield return new WaitForSeconds(6f);
         ShowSubtitles(5f, "Lol jk i dont care im gonna kill myself anyways");
+        // Lets the last line fade out before the next round.
+        yield return new WaitForSeconds(3f);
         // Starting a new coroutine loops the sequence forever, each round beginning with the 3
         // second delay.
         StartCoroutine(DemoC());

@@ -15,6 +15,7 @@ public class TextShuffleEffect : MonoBehaviour
     public bool isOutlineMoving;
 
     private Outline outline;
+    private bool isShuffling;
 
     private void Start()
     {
@@ -54,6 +55,8 @@ public class TextShuffleEffect : MonoBehaviour
 
     public void Shuffle()
     {
+        if (isShuffling) return;
+        isShuffling = true;
         StartCoroutine(ShuffleC());
     }
 
@@ -99,6 +102,7 @@ public class TextShuffleEffect : MonoBehaviour
         }
         // Setting the whole string drops any characters past the length of textToShow.
         text.text = textToShow;
+        isShuffling = false;
     }
 
 

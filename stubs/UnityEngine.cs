@@ -1,5 +1,5 @@
 // A plain stand-in for the Unity engine, not the engine: only the members that the scripts in src/,
-// the example and the tests call, played frame by frame in simulated time by Engine.Play.
+// the example and the tests call.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

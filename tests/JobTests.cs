@@ -58,6 +58,16 @@ public class JobTests
     }
 
     [Fact]
+    public void LongShufflePassEndsAsTextToShow()
+    {
+        var shuffle = NewTitle("apple");
+        shuffle.shuffleTime = 10;
+
+        Engine.Play(13f);
+        Assert.Equal("lemon", shuffle.GetComponent<Text>().text);
+    }
+
+    [Fact]
     public void OutlineSlidesToTheEdgeRestsAndSlidesBack()
     {
         var moving = NewTitle("lemon");
@@ -102,7 +112,7 @@ public class JobTests
         Assert.Equal(firstLine, text.text);
         Engine.Play(0.2f);
         Assert.NotEqual(firstLine, text.text);
-        Engine.Play(38f);
+        Engine.Play(41f);
         Assert.Equal(firstLine, text.text);
     }
 
