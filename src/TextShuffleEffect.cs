@@ -63,7 +63,7 @@ public class TextShuffleEffect : MonoBehaviour
     private IEnumerator ShuffleC()
     {
         // text.text must be at least as long as textToShow, or Remove at i + 1 runs past the end.
-        int length = (int)textToShow.Length;
+        int length = textToShow.Length;
         UnityEngine.UI.Text text = GetComponent<Text>();
         string shuffledText = text.text;
         for (int i = 0; i < length; i++)
@@ -84,7 +84,7 @@ public class TextShuffleEffect : MonoBehaviour
 
     private IEnumerator DeshuffleC()
     {
-        int length = (int)textToShow.Length;
+        int length = textToShow.Length;
         UnityEngine.UI.Text text = GetComponent<Text>();
         string shuffledText = text.text;
         for (int i = 0; i < length; i++)
