@@ -64,7 +64,7 @@ public class TextShuffleEffect : MonoBehaviour
     {
         // text.text must be at least as long as textToShow, or Remove at i + 1 runs past the end.
         int length = textToShow.Length;
-        UnityEngine.UI.Text text = GetComponent<Text>();
+        Text text = GetComponent<Text>();
         string shuffledText = text.text;
         for (int i = 0; i < length; i++)
         {
@@ -85,7 +85,7 @@ public class TextShuffleEffect : MonoBehaviour
     private IEnumerator DeshuffleC()
     {
         int length = textToShow.Length;
-        UnityEngine.UI.Text text = GetComponent<Text>();
+        Text text = GetComponent<Text>();
         string shuffledText = text.text;
         for (int i = 0; i < length; i++)
         {
